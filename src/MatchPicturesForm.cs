@@ -168,7 +168,7 @@ namespace MugShots
                 nextButton.Text = "Finish";
 
                 // Do the matching
-                string[] matches = _mugFile.MatchPeopleWithPictures(lastFirstRadioButton.Checked ? ImageFileNameFormat.LastNameCommaFirstName : ImageFileNameFormat.FirstNameSpaceLastName);
+                string[] matches = _mugFile.MatchPeopleWithPictures(lastFirstRadioButton.Checked ? ImageFileNameFormat.LastCommaFirst : ImageFileNameFormat.FirstSpaceLast);
 
                 // Remove the group box from our main panel;
                 mainPanel.Controls.Remove(imageNameFormatGroupBox);

@@ -491,7 +491,7 @@ namespace MugShots
 								else if (personField == PersonField.Picture) // filename or base64
 								{
 									string picture = columnValues[i];
-									if (columnMapping.PictureDataType == PictureDataType.PicturePath)
+									if (columnMapping.PictureDataType == PictureDataType.FilePath)
 									{
 										string pictureFileContents = GetPictureFileContents(picture);
 										// A missing picture file leaves the field unset instead of
@@ -584,9 +584,11 @@ namespace MugShots
 
 				foreach (XAttribute attr in personElement.Attributes())
 				{
-					if (!string.IsNullOrEmpty(attr.Value) && (! attr.Name.LocalName.Equals("ID", StringComparison.Ordinal)))
+					// The Group attribute is skipped: the group is the one the element stands in,
+					// which renames and moves change without rewriting the attribute.
+					if (!string.IsNullOrEmpty(attr.Value) && (! attr.Name.LocalName.Equals("ID", StringComparison.Ordinal)) && (! attr.Name.LocalName.Equals("Group", StringComparison.Ordinal)))
 					{
-						// Every non-ID attribute must be a PersonField name, or Enum.Parse throws.
+						// Every other attribute must be a PersonField name, or Enum.Parse throws.
 						// UpdatePersonElement writes only such names.
 						portraitRecord[(PersonField)Enum.Parse(typeof(PersonField), attr.Name.LocalName)] = attr.Value;
 					}
@@ -718,9 +720,8 @@ namespace MugShots
 								// groupElement is never null inside the loop.
 								if (filePaths.Length > 0)
 								{
-									// The group name is the last path segment after a backslash,
-									// so this assumes Windows paths.
-									groupElement = GetOrCreateGroupElement(dirPath.Substring(dirPath.LastIndexOf('\\') + 1));
+									// The group name is the folder's own name.
+									groupElement = GetOrCreateGroupElement(Path.GetFileName(dirPath));
 								}
 								foreach (string filePath in filePaths)
 								{
@@ -931,7 +932,7 @@ namespace MugShots
 
 			IEnumerable<PersonRecord> people = GetAllPeople(null, PersonSortOrder.LastName);
 			var fields = from fieldInfo in AllPersonFields.PersonFields
-						 where (fieldInfo.Field != PersonField.CombinedName) && (fieldInfo.Field != PersonField.Picture)
+						 where (fieldInfo.Field != PersonField.None) && (fieldInfo.Field != PersonField.CombinedName) && (fieldInfo.Field != PersonField.Picture)
 						 select fieldInfo;
 			using (StreamWriter csvFileStream = new StreamWriter(csvFileName))
 			{

@@ -60,8 +60,9 @@ namespace MugShots
     {
         /// <summary>
         /// These values identify import-file columns; CombinedName holds a whole name in one
-        /// column.
+        /// column. None marks a column that is not imported.
         /// </summary>
+        None = -1,
         Group = 0,
         FirstName = 1,
         LastName = 2,
