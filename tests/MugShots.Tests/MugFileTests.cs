@@ -1,0 +1,178 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+namespace MugShots.Tests
+{
+    public class MugFileTests : IDisposable
+    {
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "mugfile-" + Guid.NewGuid());
+
+        public MugFileTests()
+        {
+            Directory.CreateDirectory(_dir);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(_dir, true);
+        }
+
+        private string WritePicture(string folder, string name)
+        {
+            Directory.CreateDirectory(folder);
+            string path = Path.Combine(folder, name);
+            using (Bitmap bitmap = new Bitmap(4, 4))
+            {
+                bitmap.Save(path, ImageFormat.Png);
+            }
+            return path;
+        }
+
+        private MugFile SaveAndReopen(MugFile mugFile)
+        {
+            string path = Path.Combine(_dir, "project.mug");
+            mugFile.Save(path);
+            return new MugFile(path);
+        }
+
+        private static PersonRecord Person(MugFile mugFile, string lastName)
+        {
+            return mugFile.GetAllPeople(null, PersonSortOrder.LastName).Single(p => p[PersonField.LastName] == lastName);
+        }
+
+        [Fact]
+        public void ImportCsvDataFillsMappedFieldsAndGroups()
+        {
+            string picture = WritePicture(_dir, "pic.png");
+            string base64 = Convert.ToBase64String(File.ReadAllBytes(picture));
+            string csv = Path.Combine(_dir, "people.csv");
+            File.WriteAllLines(csv, new[]
+            {
+                "Name,Group,Phone,Ignored,Picture",
+                "\"Smith, John\",Staff,555-1234,x," + picture,
+                "\"Jones, Mary\",,555-9999,y,missing.png",
+            });
+            CsvColumnMapping mapping = new CsvColumnMapping { ContainsHeaderRow = true, CombinedNameFormat = CombinedNameFormat.LastCommaFirst, PictureDataType = PictureDataType.FilePath };
+            mapping[0] = PersonField.CombinedName;
+            mapping[1] = PersonField.Group;
+            mapping[2] = PersonField.PersonalPhone1;
+            mapping[3] = PersonField.None;
+            mapping[4] = PersonField.Picture;
+
+            MugFile mugFile = new MugFile();
+            mugFile.ImportCsvData(csv, mapping);
+
+            Assert.Equal(new[] { "Staff" }, mugFile.Groups.ToArray());
+            PersonRecord smith = mugFile.GetPeopleInGroup("Staff", null, PersonSortOrder.LastName).Single();
+            Assert.Equal("John", smith[PersonField.FirstName]);
+            Assert.Equal("555-1234", smith[PersonField.PersonalPhone1]);
+            Assert.Equal(base64, smith[PersonField.Picture]);
+            PersonRecord jones = mugFile.GetPeopleInNoGroup(null, PersonSortOrder.LastName).Single();
+            Assert.Equal("Mary", jones[PersonField.FirstName]);
+            Assert.Null(jones[PersonField.Picture]);
+
+            // First-space-last names and Base64 picture contents, without a header row
+            File.WriteAllLines(csv, new[] { "Mary Ann Brown," + base64 });
+            mapping = new CsvColumnMapping { CombinedNameFormat = CombinedNameFormat.FirstSpaceLast, PictureDataType = PictureDataType.PictureContentsInBase64 };
+            mapping[0] = PersonField.CombinedName;
+            mapping[1] = PersonField.Picture;
+            mugFile.ImportCsvData(csv, mapping);
+
+            PersonRecord brown = Person(mugFile, "Brown");
+            Assert.Equal("Mary Ann", brown[PersonField.FirstName]);
+            Assert.Equal(base64, brown[PersonField.Picture]);
+        }
+
+        [Fact]
+        public void ImportPicturesMakesSubfolderGroupsAndMatchingPairsByEitherFormat()
+        {
+            string pics = Path.Combine(_dir, "pics");
+            WritePicture(pics, "Smith, John.png");
+            WritePicture(Path.Combine(pics, "Staff"), "Mary Jones.jpg");
+            WritePicture(Path.Combine(pics, "Staff"), "Nobody.bmp");
+            MugFile mugFile = new MugFile();
+            mugFile.AddPerson(new PersonRecord { ID = mugFile.GetAndIncrementNextItemID(), CombinedName = "John Smith" });
+            PersonRecord jones = new PersonRecord { ID = mugFile.GetAndIncrementNextItemID(), CombinedName = "Mary Jones" };
+            jones[PersonField.Group] = "Staff";
+            mugFile.AddPerson(jones);
+
+            mugFile.ImportPictures(pics, true, true);
+
+            Assert.Equal(new[] { "Staff" }, mugFile.Groups.ToArray());
+            Assert.Equal(new[] { "Mary Jones", "Nobody" }, mugFile.GetUnmatchedPicsInGroup("Staff").Select(p => p.Name).ToArray());
+            Assert.Equal(new[] { "No Group: Smith, John" }, mugFile.MatchPeopleWithPictures(ImageFileNameFormat.LastCommaFirst));
+            Assert.Equal(new[] { "Staff: Mary Jones" }, mugFile.MatchPeopleWithPictures(ImageFileNameFormat.FirstSpaceLast));
+            Assert.NotNull(Person(mugFile, "Jones")[PersonField.Picture]);
+            Assert.Equal(new[] { "Nobody" }, mugFile.GetAllUnmatchedPics().Select(p => p.Name).ToArray());
+        }
+
+        [Fact]
+        public void PeopleStayInTheirGroupAfterRenamesAndMoves()
+        {
+            MugFile mugFile = new MugFile();
+            foreach (string name in new[] { "Ann Able", "Bob Baker" })
+            {
+                PersonRecord person = new PersonRecord { ID = mugFile.GetAndIncrementNextItemID(), CombinedName = name };
+                person[PersonField.Group] = "A";
+                mugFile.AddPerson(person);
+            }
+            Assert.True(mugFile.UpdateGroup("A", "B", null));
+            Person(mugFile, "Able")[PersonField.PersonalPhone1] = "111";
+            Person(mugFile, "Baker").MoveToGroup("C");
+            Person(mugFile, "Baker")[PersonField.PersonalPhone1] = "222";
+            Person(mugFile, "Able").MoveToGroup(null);
+            Person(mugFile, "Able")[PersonField.BusinessPhone] = "333";
+
+            mugFile = SaveAndReopen(mugFile);
+
+            Assert.Equal(new[] { "B", "C" }, mugFile.Groups.ToArray());
+            PersonRecord able = mugFile.GetPeopleInNoGroup(null, PersonSortOrder.LastName).Single();
+            Assert.Null(able.GetGroup());
+            Assert.Equal("111", able[PersonField.PersonalPhone1]);
+            Assert.Equal("333", able[PersonField.BusinessPhone]);
+            PersonRecord baker = mugFile.GetPeopleInGroup("C", null, PersonSortOrder.LastName).Single();
+            Assert.Equal("C", baker.GetGroup());
+            Assert.Equal("222", baker[PersonField.PersonalPhone1]);
+        }
+
+        [Fact]
+        public void ExportAllWritesFieldColumnsAndOnePicturePerPersonWithOne()
+        {
+            MugFile mugFile = new MugFile();
+            PersonRecord smith = new PersonRecord { ID = mugFile.GetAndIncrementNextItemID(), CombinedName = "John Smith" };
+            smith[PersonField.Picture] = MugFile.GetPictureFileContents(WritePicture(_dir, "p.png"));
+            mugFile.AddPerson(smith);
+            mugFile.AddPerson(new PersonRecord { ID = mugFile.GetAndIncrementNextItemID(), CombinedName = "Mary Jones" });
+            string csv = Path.Combine(_dir, "out.csv");
+
+            mugFile.ExportAll(csv);
+
+            string[] lines = File.ReadAllLines(csv);
+            string[] header = MugFile.GetCsvColumnValues(lines[0]);
+            Assert.DoesNotContain("None", header);
+            Assert.Contains("First Name", header);
+            Assert.Equal(3, lines.Length);
+            Assert.Equal(new[] { "John Smith.jpg" }, Directory.GetFiles(Path.Combine(_dir, "out_pictures")).Select(Path.GetFileName).ToArray());
+        }
+
+        [Fact]
+        public void RenamedAndDeletedUnmatchedPicturesAreSaved()
+        {
+            WritePicture(_dir, "one.png");
+            WritePicture(_dir, "two.png");
+            MugFile mugFile = new MugFile();
+            mugFile.ImportPictures(_dir, false, false);
+            UnmatchedPictureRecord[] pictures = mugFile.GetAllUnmatchedPics().ToArray();
+            pictures[0].Name = "Smith, John";
+            pictures[1].Delete();
+
+            mugFile = SaveAndReopen(mugFile);
+
+            Assert.Equal(new[] { "Smith, John" }, mugFile.GetAllUnmatchedPics().Select(p => p.Name).ToArray());
+        }
+    }
+}

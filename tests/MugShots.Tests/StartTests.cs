@@ -1,0 +1,26 @@
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using Xunit;
+
+namespace MugShots.Tests
+{
+    public class StartTests
+    {
+        [Fact]
+        public void MainWindowLoadsItsTreeAndResources()
+        {
+            using (mainForm form = new mainForm())
+            {
+                TreeView tree = form.Controls.Find("treeView1", true).OfType<TreeView>().Single();
+                Assert.False(tree.Enabled);
+                Assert.Equal(3, tree.ImageList.Images.Count);
+                TreeNode allPeople = tree.Nodes["AllPeopleNode"];
+                Assert.Equal(new[] { "No Group", "All Groups" }, allPeople.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
+            }
+
+            Assert.StartsWith("%PDF", Encoding.ASCII.GetString(Properties.Resources.MugShots_User_Guide, 0, 4));
+            Assert.NotNull(Properties.Resources.NoPicture);
+        }
+    }
+}
