@@ -189,7 +189,9 @@ namespace MugShots
 		{
 			string file = Path.Combine(Application.StartupPath, "MugShots User Guide.pdf");
 			File.WriteAllBytes(file, Resources.MugShots_User_Guide);
-			Process.Start(file);
+			// Mono on Linux runs a document instead of opening it, so the desktop's opener is called there.
+			if (Environment.OSVersion.Platform == PlatformID.Unix) Process.Start("xdg-open", "\"" + file + "\"");
+			else Process.Start(file);
 		}
 
 		private void exportToolStripButton_Click(object sender, EventArgs e)
