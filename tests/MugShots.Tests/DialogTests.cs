@@ -14,22 +14,6 @@ namespace MugShots.Tests
         }
 
         [Fact]
-        public void MoveUpTakesLastGroupToTheTop()
-        {
-            using (GroupSortForm form = new GroupSortForm())
-            {
-                form.SortedGroups = new string[] { "A", "B", "C" };
-                form.Show();
-                Find<ListBox>(form, "groupsListBox").SelectedIndex = 2;
-                Button moveUpButton = Find<Button>(form, "moveUpButton");
-                moveUpButton.PerformClick();
-                moveUpButton.PerformClick();
-
-                Assert.Equal(new string[] { "C", "A", "B" }, form.SortedGroups);
-            }
-        }
-
-        [Fact]
         public void SortedGroupsSavedAsSortOrderPutLastGroupFirstAfterReopen()
         {
             string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
