@@ -1,11 +1,199 @@
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace MugShots
 {
-    // SHELL: to be written
+    /// <summary>
+    /// Details view of one person: the picture, the name and the data fields, each editable. An
+    /// edit goes straight into the PersonRecord, whose DataChanged writes it into the MugFile.
+    /// </summary>
     public class PersonControl : UserControl
     {
-        public PersonRecord Person { get; set; }
+        /// <summary>
+        /// The fields shown, in order, each as a label and a text box
+        /// </summary>
+        private static readonly PersonField[] _shownFields =
+        {
+            PersonField.FirstName,
+            PersonField.LastName,
+            PersonField.BusinessAddress,
+            PersonField.HomeAddress,
+            PersonField.MailingAddress,
+            PersonField.BusinessPhone,
+            PersonField.PersonalPhone1,
+            PersonField.PersonalPhone2,
+            PersonField.BusinessEmail,
+            PersonField.PersonalEmail,
+            PersonField.Birthday,
+        };
+
+        private PictureBox pictureBox;
+        private Button deleteButton;
+
+        private PersonRecord _person;
+
+        // Screen area around the mouse-down point; leaving it with the button held starts a drag.
+        // Empty when no press is pending.
+        private Rectangle _dragBox = Rectangle.Empty;
+
+        protected override void Dispose(bool disposing)
+        {
+            // The picture is a copy owned by this control.
+            if (disposing && pictureBox.Image != null)
+            {
+                pictureBox.Image.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.pictureBox = new System.Windows.Forms.PictureBox();
+            this.deleteButton = new System.Windows.Forms.Button();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBox)).BeginInit();
+            this.SuspendLayout();
+            // 
+            // pictureBox
+            // 
+            this.pictureBox.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.pictureBox.Location = new System.Drawing.Point(3, 3);
+            this.pictureBox.Name = "pictureBox";
+            this.pictureBox.Size = new System.Drawing.Size(100, 120);
+            this.pictureBox.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
+            this.pictureBox.TabIndex = 0;
+            this.pictureBox.TabStop = false;
+            this.pictureBox.MouseDown += new System.Windows.Forms.MouseEventHandler(this.Drag_MouseDown);
+            this.pictureBox.MouseMove += new System.Windows.Forms.MouseEventHandler(this.Drag_MouseMove);
+            this.pictureBox.MouseUp += new System.Windows.Forms.MouseEventHandler(this.Drag_MouseUp);
+            // 
+            // deleteButton
+            // 
+            this.deleteButton.Location = new System.Drawing.Point(3, 129);
+            this.deleteButton.Name = "deleteButton";
+            this.deleteButton.Size = new System.Drawing.Size(75, 23);
+            this.deleteButton.TabIndex = 1;
+            this.deleteButton.Text = "Delete";
+            this.deleteButton.UseVisualStyleBackColor = true;
+            this.deleteButton.Click += new System.EventHandler(this.deleteButton_Click);
+            // 
+            // PersonControl
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.Controls.Add(this.pictureBox);
+            this.Controls.Add(this.deleteButton);
+            this.Name = "PersonControl";
+            this.Size = new System.Drawing.Size(360, 270);
+            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.Drag_MouseDown);
+            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.Drag_MouseMove);
+            this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.Drag_MouseUp);
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBox)).EndInit();
+            this.ResumeLayout(false);
+
+        }
+
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        public PersonControl()
+        {
+            InitializeComponent();
+
+            // One row per field, to the right of the picture. The text box's Tag is its field.
+            for (int i = 0; i < _shownFields.Length; i++)
+            {
+                PersonFieldInfo info = new PersonFieldInfo(_shownFields[i]);
+                string controlName = char.ToLowerInvariant(info.Name[0]) + info.Name.Substring(1);
+
+                Label label = new Label();
+                label.Location = new Point(109, 6 + i * 24);
+                label.Name = controlName + "Label";
+                label.Size = new Size(90, 13);
+                label.Text = info.DisplayName;
+                label.MouseDown += new MouseEventHandler(this.Drag_MouseDown);
+                label.MouseMove += new MouseEventHandler(this.Drag_MouseMove);
+                label.MouseUp += new MouseEventHandler(this.Drag_MouseUp);
+
+                TextBox textBox = new TextBox();
+                textBox.Location = new Point(200, 3 + i * 24);
+                textBox.Name = controlName + "TextBox";
+                textBox.Size = new Size(153, 20);
+                textBox.TabIndex = 2 + i;
+                textBox.Tag = _shownFields[i];
+                textBox.TextChanged += new EventHandler(this.fieldTextBox_TextChanged);
+
+                this.Controls.Add(label);
+                this.Controls.Add(textBox);
+            }
+        }
+
+        /// <summary>
+        /// The person shown and edited
+        /// </summary>
+        public PersonRecord Person
+        {
+            get { return _person; }
+            set
+            {
+                _person = value;
+                pictureBox.Image = _person.Picture;
+                foreach (Control control in this.Controls)
+                {
+                    if (control.Tag is PersonField)
+                    {
+                        // Writing back the same text raises no DataChanged, so filling the boxes
+                        // does not mark the project changed.
+                        control.Text = _person.GetNonNullField((PersonField)control.Tag);
+                    }
+                }
+            }
+        }
+
+        private void fieldTextBox_TextChanged(object sender, EventArgs e)
+        {
+            TextBox textBox = (TextBox)sender;
+            if (_person != null)
+            {
+                _person[(PersonField)textBox.Tag] = textBox.Text;
+            }
+        }
+
+        private void deleteButton_Click(object sender, EventArgs e)
+        {
+            if (DialogResult.Yes == MessageBox.Show(this, "Are you sure you want to delete " + _person.CombinedName + "?",
+                "Confirm Delete", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2))
+            {
+                _person.Delete();
+                this.Parent.Controls.Remove(this);
+            }
+        }
+
+        private void Drag_MouseDown(object sender, MouseEventArgs e)
+        {
+            if (e.Button == MouseButtons.Left)
+            {
+                // Screen coordinates, so the picture and labels can share these handlers.
+                Point screenPoint = ((Control)sender).PointToScreen(e.Location);
+                Size dragSize = SystemInformation.DragSize;
+                _dragBox = new Rectangle(new Point(screenPoint.X - dragSize.Width / 2, screenPoint.Y - dragSize.Height / 2), dragSize);
+            }
+        }
+
+        private void Drag_MouseMove(object sender, MouseEventArgs e)
+        {
+            if ((e.Button & MouseButtons.Left) == MouseButtons.Left && _dragBox != Rectangle.Empty
+                && !_dragBox.Contains(((Control)sender).PointToScreen(e.Location)))
+            {
+                _dragBox = Rectangle.Empty;
+                this.DoDragDrop(new MugItemDragInfo { Control = this, Record = _person }, DragDropEffects.Move);
+            }
+        }
+
+        private void Drag_MouseUp(object sender, MouseEventArgs e)
+        {
+            _dragBox = Rectangle.Empty;
+        }
     }
 }
