@@ -72,10 +72,41 @@ namespace MugShots
             this.deleteButton.Location = new System.Drawing.Point(3, 129);
             this.deleteButton.Name = "deleteButton";
             this.deleteButton.Size = new System.Drawing.Size(75, 23);
-            this.deleteButton.TabIndex = 1;
+            this.deleteButton.TabIndex = 12;
             this.deleteButton.Text = "Delete";
             this.deleteButton.UseVisualStyleBackColor = true;
             this.deleteButton.Click += new System.EventHandler(this.deleteButton_Click);
+            // 
+            // field rows
+            // 
+            // One row per field, to the right of the picture. The text box's Tag is its field.
+            // They are made here, before ResumeLayout, so that auto-scaling moves them with the
+            // rest.
+            for (int i = 0; i < _shownFields.Length; i++)
+            {
+                PersonFieldInfo info = new PersonFieldInfo(_shownFields[i]);
+                string controlName = char.ToLowerInvariant(info.Name[0]) + info.Name.Substring(1);
+
+                Label label = new Label();
+                label.AutoSize = true;
+                label.Location = new Point(109, 6 + i * 24);
+                label.Name = controlName + "Label";
+                label.Text = info.DisplayName;
+                label.MouseDown += new MouseEventHandler(this.Drag_MouseDown);
+                label.MouseMove += new MouseEventHandler(this.Drag_MouseMove);
+                label.MouseUp += new MouseEventHandler(this.Drag_MouseUp);
+
+                TextBox textBox = new TextBox();
+                textBox.Location = new Point(200, 3 + i * 24);
+                textBox.Name = controlName + "TextBox";
+                textBox.Size = new Size(153, 20);
+                textBox.TabIndex = 1 + i;
+                textBox.Tag = _shownFields[i];
+                textBox.TextChanged += new EventHandler(this.fieldTextBox_TextChanged);
+
+                this.Controls.Add(label);
+                this.Controls.Add(textBox);
+            }
             // 
             // PersonControl
             // 
@@ -91,6 +122,7 @@ namespace MugShots
             this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.Drag_MouseUp);
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox)).EndInit();
             this.ResumeLayout(false);
+            this.PerformLayout();
 
         }
 
@@ -100,33 +132,6 @@ namespace MugShots
         public PersonControl()
         {
             InitializeComponent();
-
-            // One row per field, to the right of the picture. The text box's Tag is its field.
-            for (int i = 0; i < _shownFields.Length; i++)
-            {
-                PersonFieldInfo info = new PersonFieldInfo(_shownFields[i]);
-                string controlName = char.ToLowerInvariant(info.Name[0]) + info.Name.Substring(1);
-
-                Label label = new Label();
-                label.Location = new Point(109, 6 + i * 24);
-                label.Name = controlName + "Label";
-                label.Size = new Size(90, 13);
-                label.Text = info.DisplayName;
-                label.MouseDown += new MouseEventHandler(this.Drag_MouseDown);
-                label.MouseMove += new MouseEventHandler(this.Drag_MouseMove);
-                label.MouseUp += new MouseEventHandler(this.Drag_MouseUp);
-
-                TextBox textBox = new TextBox();
-                textBox.Location = new Point(200, 3 + i * 24);
-                textBox.Name = controlName + "TextBox";
-                textBox.Size = new Size(153, 20);
-                textBox.TabIndex = 2 + i;
-                textBox.Tag = _shownFields[i];
-                textBox.TextChanged += new EventHandler(this.fieldTextBox_TextChanged);
-
-                this.Controls.Add(label);
-                this.Controls.Add(textBox);
-            }
         }
 
         /// <summary>
@@ -154,10 +159,7 @@ namespace MugShots
         private void fieldTextBox_TextChanged(object sender, EventArgs e)
         {
             TextBox textBox = (TextBox)sender;
-            if (_person != null)
-            {
-                _person[(PersonField)textBox.Tag] = textBox.Text;
-            }
+            _person[(PersonField)textBox.Tag] = textBox.Text;
         }
 
         private void deleteButton_Click(object sender, EventArgs e)

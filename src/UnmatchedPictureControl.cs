@@ -57,9 +57,10 @@ namespace MugShots
             // 
             // nameLabel
             // 
+            this.nameLabel.AutoSize = true;
             this.nameLabel.Location = new System.Drawing.Point(109, 6);
             this.nameLabel.Name = "nameLabel";
-            this.nameLabel.Size = new System.Drawing.Size(100, 13);
+            this.nameLabel.Size = new System.Drawing.Size(35, 13);
             this.nameLabel.TabIndex = 1;
             this.nameLabel.Text = "Name";
             this.nameLabel.MouseDown += new System.Windows.Forms.MouseEventHandler(this.Drag_MouseDown);
@@ -135,10 +136,7 @@ namespace MugShots
 
         private void nameTextBox_TextChanged(object sender, EventArgs e)
         {
-            if (_record != null)
-            {
-                _record.Name = nameTextBox.Text;
-            }
+            _record.Name = nameTextBox.Text;
         }
 
         private void deleteButton_Click(object sender, EventArgs e)
