@@ -8,15 +8,11 @@ namespace MugShots
     /// Names Only view of a person or unmatched picture: just the name, as a link that opens the
     /// record's details in a dialog.
     /// </summary>
-    public class NameToDialogControl : UserControl
+    public class NameToDialogControl : MugItemControl
     {
         private LinkLabel nameLinkLabel;
 
         private IMugItemRecord _record;
-
-        // Screen area around the mouse-down point; leaving it with the button held starts a drag.
-        // Empty when no press is pending.
-        private Rectangle _dragBox = Rectangle.Empty;
 
         /// <summary>
         /// Fired when the details dialog closes, since edits made there change what the list shows
@@ -37,9 +33,7 @@ namespace MugShots
             this.nameLinkLabel.TabIndex = 0;
             this.nameLinkLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.nameLinkLabel.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.nameLinkLabel_LinkClicked);
-            this.nameLinkLabel.MouseDown += new System.Windows.Forms.MouseEventHandler(this.Drag_MouseDown);
-            this.nameLinkLabel.MouseMove += new System.Windows.Forms.MouseEventHandler(this.Drag_MouseMove);
-            this.nameLinkLabel.MouseUp += new System.Windows.Forms.MouseEventHandler(this.Drag_MouseUp);
+            this.AllowDragFrom(this.nameLinkLabel);
             // 
             // NameToDialogControl
             // 
@@ -48,9 +42,7 @@ namespace MugShots
             this.Controls.Add(this.nameLinkLabel);
             this.Name = "NameToDialogControl";
             this.Size = new System.Drawing.Size(200, 20);
-            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.Drag_MouseDown);
-            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.Drag_MouseMove);
-            this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.Drag_MouseUp);
+            this.AllowDragFrom(this);
             this.ResumeLayout(false);
 
         }
@@ -117,30 +109,12 @@ namespace MugShots
             }
         }
 
-        private void Drag_MouseDown(object sender, MouseEventArgs e)
+        /// <summary>
+        /// The record a drag carries
+        /// </summary>
+        protected override IMugItemRecord DragRecord
         {
-            if (e.Button == MouseButtons.Left)
-            {
-                // Screen coordinates, so the link label and this control can share these handlers.
-                Point screenPoint = ((Control)sender).PointToScreen(e.Location);
-                Size dragSize = SystemInformation.DragSize;
-                _dragBox = new Rectangle(new Point(screenPoint.X - dragSize.Width / 2, screenPoint.Y - dragSize.Height / 2), dragSize);
-            }
-        }
-
-        private void Drag_MouseMove(object sender, MouseEventArgs e)
-        {
-            if ((e.Button & MouseButtons.Left) == MouseButtons.Left && _dragBox != Rectangle.Empty
-                && !_dragBox.Contains(((Control)sender).PointToScreen(e.Location)))
-            {
-                _dragBox = Rectangle.Empty;
-                this.DoDragDrop(new MugItemDragInfo { Control = this, Record = _record }, DragDropEffects.Move);
-            }
-        }
-
-        private void Drag_MouseUp(object sender, MouseEventArgs e)
-        {
-            _dragBox = Rectangle.Empty;
+            get { return _record; }
         }
     }
 }

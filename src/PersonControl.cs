@@ -8,7 +8,7 @@ namespace MugShots
     /// Details view of one person: the picture, the name and the data fields, each editable. An
     /// edit goes straight into the PersonRecord, whose DataChanged writes it into the MugFile.
     /// </summary>
-    public class PersonControl : UserControl
+    public class PersonControl : MugItemControl
     {
         /// <summary>
         /// The fields shown, in order, each as a label and a text box
@@ -32,10 +32,6 @@ namespace MugShots
         private Button deleteButton;
 
         private PersonRecord _person;
-
-        // Screen area around the mouse-down point; leaving it with the button held starts a drag.
-        // Empty when no press is pending.
-        private Rectangle _dragBox = Rectangle.Empty;
 
         protected override void Dispose(bool disposing)
         {
@@ -63,9 +59,7 @@ namespace MugShots
             this.pictureBox.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
             this.pictureBox.TabIndex = 0;
             this.pictureBox.TabStop = false;
-            this.pictureBox.MouseDown += new System.Windows.Forms.MouseEventHandler(this.Drag_MouseDown);
-            this.pictureBox.MouseMove += new System.Windows.Forms.MouseEventHandler(this.Drag_MouseMove);
-            this.pictureBox.MouseUp += new System.Windows.Forms.MouseEventHandler(this.Drag_MouseUp);
+            this.AllowDragFrom(this.pictureBox);
             // 
             // deleteButton
             // 
@@ -92,9 +86,7 @@ namespace MugShots
                 label.Location = new Point(109, 6 + i * 24);
                 label.Name = controlName + "Label";
                 label.Text = info.DisplayName;
-                label.MouseDown += new MouseEventHandler(this.Drag_MouseDown);
-                label.MouseMove += new MouseEventHandler(this.Drag_MouseMove);
-                label.MouseUp += new MouseEventHandler(this.Drag_MouseUp);
+                this.AllowDragFrom(label);
 
                 TextBox textBox = new TextBox();
                 textBox.Location = new Point(200, 3 + i * 24);
@@ -117,9 +109,7 @@ namespace MugShots
             this.Controls.Add(this.deleteButton);
             this.Name = "PersonControl";
             this.Size = new System.Drawing.Size(360, 270);
-            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.Drag_MouseDown);
-            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.Drag_MouseMove);
-            this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.Drag_MouseUp);
+            this.AllowDragFrom(this);
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
@@ -172,30 +162,12 @@ namespace MugShots
             }
         }
 
-        private void Drag_MouseDown(object sender, MouseEventArgs e)
+        /// <summary>
+        /// The record a drag carries
+        /// </summary>
+        protected override IMugItemRecord DragRecord
         {
-            if (e.Button == MouseButtons.Left)
-            {
-                // Screen coordinates, so the picture and labels can share these handlers.
-                Point screenPoint = ((Control)sender).PointToScreen(e.Location);
-                Size dragSize = SystemInformation.DragSize;
-                _dragBox = new Rectangle(new Point(screenPoint.X - dragSize.Width / 2, screenPoint.Y - dragSize.Height / 2), dragSize);
-            }
-        }
-
-        private void Drag_MouseMove(object sender, MouseEventArgs e)
-        {
-            if ((e.Button & MouseButtons.Left) == MouseButtons.Left && _dragBox != Rectangle.Empty
-                && !_dragBox.Contains(((Control)sender).PointToScreen(e.Location)))
-            {
-                _dragBox = Rectangle.Empty;
-                this.DoDragDrop(new MugItemDragInfo { Control = this, Record = _person }, DragDropEffects.Move);
-            }
-        }
-
-        private void Drag_MouseUp(object sender, MouseEventArgs e)
-        {
-            _dragBox = Rectangle.Empty;
+            get { return _person; }
         }
     }
 }

@@ -10,7 +10,7 @@ namespace MugShots
     /// Pictures pairs a picture with the person its name matches, so renaming is how the user
     /// pairs them by hand.
     /// </summary>
-    public class UnmatchedPictureControl : UserControl
+    public class UnmatchedPictureControl : MugItemControl
     {
         private PictureBox pictureBox;
         private Label nameLabel;
@@ -18,10 +18,6 @@ namespace MugShots
         private Button deleteButton;
 
         private UnmatchedPictureRecord _record;
-
-        // Screen area around the mouse-down point; leaving it with the button held starts a drag.
-        // Empty when no press is pending.
-        private Rectangle _dragBox = Rectangle.Empty;
 
         protected override void Dispose(bool disposing)
         {
@@ -51,9 +47,7 @@ namespace MugShots
             this.pictureBox.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
             this.pictureBox.TabIndex = 0;
             this.pictureBox.TabStop = false;
-            this.pictureBox.MouseDown += new System.Windows.Forms.MouseEventHandler(this.Drag_MouseDown);
-            this.pictureBox.MouseMove += new System.Windows.Forms.MouseEventHandler(this.Drag_MouseMove);
-            this.pictureBox.MouseUp += new System.Windows.Forms.MouseEventHandler(this.Drag_MouseUp);
+            this.AllowDragFrom(this.pictureBox);
             // 
             // nameLabel
             // 
@@ -63,9 +57,7 @@ namespace MugShots
             this.nameLabel.Size = new System.Drawing.Size(35, 13);
             this.nameLabel.TabIndex = 1;
             this.nameLabel.Text = "Name";
-            this.nameLabel.MouseDown += new System.Windows.Forms.MouseEventHandler(this.Drag_MouseDown);
-            this.nameLabel.MouseMove += new System.Windows.Forms.MouseEventHandler(this.Drag_MouseMove);
-            this.nameLabel.MouseUp += new System.Windows.Forms.MouseEventHandler(this.Drag_MouseUp);
+            this.AllowDragFrom(this.nameLabel);
             // 
             // nameTextBox
             // 
@@ -96,9 +88,7 @@ namespace MugShots
             this.Controls.Add(this.deleteButton);
             this.Name = "UnmatchedPictureControl";
             this.Size = new System.Drawing.Size(250, 128);
-            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.Drag_MouseDown);
-            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.Drag_MouseMove);
-            this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.Drag_MouseUp);
+            this.AllowDragFrom(this);
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
@@ -149,30 +139,12 @@ namespace MugShots
             }
         }
 
-        private void Drag_MouseDown(object sender, MouseEventArgs e)
+        /// <summary>
+        /// The record a drag carries
+        /// </summary>
+        protected override IMugItemRecord DragRecord
         {
-            if (e.Button == MouseButtons.Left)
-            {
-                // Screen coordinates, so the picture and label can share these handlers.
-                Point screenPoint = ((Control)sender).PointToScreen(e.Location);
-                Size dragSize = SystemInformation.DragSize;
-                _dragBox = new Rectangle(new Point(screenPoint.X - dragSize.Width / 2, screenPoint.Y - dragSize.Height / 2), dragSize);
-            }
-        }
-
-        private void Drag_MouseMove(object sender, MouseEventArgs e)
-        {
-            if ((e.Button & MouseButtons.Left) == MouseButtons.Left && _dragBox != Rectangle.Empty
-                && !_dragBox.Contains(((Control)sender).PointToScreen(e.Location)))
-            {
-                _dragBox = Rectangle.Empty;
-                this.DoDragDrop(new MugItemDragInfo { Control = this, Record = _record }, DragDropEffects.Move);
-            }
-        }
-
-        private void Drag_MouseUp(object sender, MouseEventArgs e)
-        {
-            _dragBox = Rectangle.Empty;
+            get { return _record; }
         }
     }
 }
