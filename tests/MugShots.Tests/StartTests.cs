@@ -3,6 +3,9 @@ using System.Text;
 using System.Windows.Forms;
 using Xunit;
 
+// Mono's Windows Forms breaks when forms are made on several threads at once.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace MugShots.Tests
 {
     public class StartTests
