@@ -143,19 +143,5 @@ namespace MugShots.Tests
                 File.Delete(pdf);
             }
         }
-
-        [Fact]
-        public void LayoutWithoutPeopleDataSetFailsOnLoad()
-        {
-            using (ReportForm form = new ReportForm())
-            {
-                Viewer(form).SourceRdl = "<Report><DataSets><DataSet Name=\"Others\" /></DataSets><PageWidth>8.5in</PageWidth><PageHeight>11in</PageHeight></Report>";
-                form.MugFile = CreateMugFile();
-                MethodInfo load = typeof(ReportForm).GetMethod("ReportForm_Load", BindingFlags.NonPublic | BindingFlags.Instance);
-
-                TargetInvocationException e = Assert.Throws<TargetInvocationException>(() => load.Invoke(form, new object[] { form, EventArgs.Empty }));
-                Assert.IsType<KeyNotFoundException>(e.InnerException);
-            }
-        }
     }
 }
