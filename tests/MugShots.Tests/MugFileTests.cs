@@ -1,44 +1,12 @@
 using System;
-using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using Xunit;
 
 namespace MugShots.Tests
 {
-    public class MugFileTests : IDisposable
+    public class MugFileTests : TempFolderTest
     {
-        private readonly string _dir = Path.Combine(Path.GetTempPath(), "mugfile-" + Guid.NewGuid());
-
-        public MugFileTests()
-        {
-            Directory.CreateDirectory(_dir);
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(_dir, true);
-        }
-
-        private string WritePicture(string folder, string name)
-        {
-            Directory.CreateDirectory(folder);
-            string path = Path.Combine(folder, name);
-            using (Bitmap bitmap = new Bitmap(4, 4))
-            {
-                bitmap.Save(path, ImageFormat.Png);
-            }
-            return path;
-        }
-
-        private MugFile SaveAndReopen(MugFile mugFile)
-        {
-            string path = Path.Combine(_dir, "project.mug");
-            mugFile.Save(path);
-            return new MugFile(path);
-        }
-
         private static PersonRecord Person(MugFile mugFile, string lastName)
         {
             return mugFile.GetAllPeople(null, PersonSortOrder.LastName).Single(p => p[PersonField.LastName] == lastName);
@@ -47,9 +15,9 @@ namespace MugShots.Tests
         [Fact]
         public void ImportCsvDataFillsMappedFieldsAndGroups()
         {
-            string picture = WritePicture(_dir, "pic.png");
+            string picture = WritePicture("pic.png");
             string base64 = Convert.ToBase64String(File.ReadAllBytes(picture));
-            string csv = Path.Combine(_dir, "people.csv");
+            string csv = Path.Combine(_folder, "people.csv");
             File.WriteAllLines(csv, new[]
             {
                 "Name,Group,Phone,Ignored,Picture",
@@ -90,17 +58,16 @@ namespace MugShots.Tests
         [Fact]
         public void ImportPicturesMakesSubfolderGroupsAndMatchingPairsByEitherFormat()
         {
-            string pics = Path.Combine(_dir, "pics");
-            WritePicture(pics, "Smith, John.png");
-            WritePicture(Path.Combine(pics, "Staff"), "Mary Jones.jpg");
-            WritePicture(Path.Combine(pics, "Staff"), "Nobody.bmp");
+            WritePicture("pics/Smith, John.png");
+            WritePicture("pics/Staff/Mary Jones.jpg");
+            WritePicture("pics/Staff/Nobody.bmp");
             MugFile mugFile = new MugFile();
             mugFile.AddPerson(new PersonRecord { ID = mugFile.GetAndIncrementNextItemID(), CombinedName = "John Smith" });
             PersonRecord jones = new PersonRecord { ID = mugFile.GetAndIncrementNextItemID(), CombinedName = "Mary Jones" };
             jones[PersonField.Group] = "Staff";
             mugFile.AddPerson(jones);
 
-            mugFile.ImportPictures(pics, true, true);
+            mugFile.ImportPictures(Path.Combine(_folder, "pics"), true, true);
 
             Assert.Equal(new[] { "Staff" }, mugFile.Groups.ToArray());
             Assert.Equal(new[] { "Mary Jones", "Nobody" }, mugFile.GetUnmatchedPicsInGroup("Staff").Select(p => p.Name).ToArray());
@@ -144,10 +111,10 @@ namespace MugShots.Tests
         {
             MugFile mugFile = new MugFile();
             PersonRecord smith = new PersonRecord { ID = mugFile.GetAndIncrementNextItemID(), CombinedName = "John Smith" };
-            smith[PersonField.Picture] = MugFile.GetPictureFileContents(WritePicture(_dir, "p.png"));
+            smith[PersonField.Picture] = MugFile.GetPictureFileContents(WritePicture("p.png"));
             mugFile.AddPerson(smith);
             mugFile.AddPerson(new PersonRecord { ID = mugFile.GetAndIncrementNextItemID(), CombinedName = "Mary Jones" });
-            string csv = Path.Combine(_dir, "out.csv");
+            string csv = Path.Combine(_folder, "out.csv");
 
             mugFile.ExportAll(csv);
 
@@ -156,16 +123,16 @@ namespace MugShots.Tests
             Assert.DoesNotContain("None", header);
             Assert.Contains("First Name", header);
             Assert.Equal(3, lines.Length);
-            Assert.Equal(new[] { "John Smith.jpg" }, Directory.GetFiles(Path.Combine(_dir, "out_pictures")).Select(Path.GetFileName).ToArray());
+            Assert.Equal(new[] { "John Smith.jpg" }, Directory.GetFiles(Path.Combine(_folder, "out_pictures")).Select(Path.GetFileName).ToArray());
         }
 
         [Fact]
         public void RenamedAndDeletedUnmatchedPicturesAreSaved()
         {
-            WritePicture(_dir, "one.png");
-            WritePicture(_dir, "two.png");
+            WritePicture("one.png");
+            WritePicture("two.png");
             MugFile mugFile = new MugFile();
-            mugFile.ImportPictures(_dir, false, false);
+            mugFile.ImportPictures(_folder, false, false);
             UnmatchedPictureRecord[] pictures = mugFile.GetAllUnmatchedPics().ToArray();
             pictures[0].Name = "Smith, John";
             pictures[1].Delete();

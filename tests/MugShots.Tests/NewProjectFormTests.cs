@@ -1,6 +1,4 @@
 using System;
-using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -8,36 +6,11 @@ using Xunit;
 
 namespace MugShots.Tests
 {
-    public class NewProjectFormTests : IDisposable
+    public class NewProjectFormTests : TempFolderTest
     {
-        private readonly string _folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-
-        public NewProjectFormTests()
-        {
-            Directory.CreateDirectory(_folder);
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(_folder, true);
-        }
-
-        private static T Find<T>(Form form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true).Single();
-        }
-
         private static void Next(Form form)
         {
             Find<Button>(form, "nextButton").PerformClick();
-        }
-
-        private static void SavePicture(string path, ImageFormat format)
-        {
-            using (Bitmap bitmap = new Bitmap(2, 2))
-            {
-                bitmap.Save(path, format);
-            }
         }
 
         [Fact]
@@ -52,11 +25,9 @@ namespace MugShots.Tests
                 "\"Roe, Rick\",,555-0000,",
             });
             string pictureFolder = Path.Combine(_folder, "pictures");
-            Directory.CreateDirectory(Path.Combine(pictureFolder, "Visitors"));
-            string smithPicture = Path.Combine(pictureFolder, "Smith, John.jpg");
-            SavePicture(smithPicture, ImageFormat.Jpeg);
-            SavePicture(Path.Combine(pictureFolder, "Unknown.png"), ImageFormat.Png);
-            SavePicture(Path.Combine(pictureFolder, "Visitors", "Guest.png"), ImageFormat.Png);
+            string smithPicture = WritePicture("pictures/Smith, John.jpg");
+            WritePicture("pictures/Unknown.png");
+            WritePicture("pictures/Visitors/Guest.png");
 
             using (NewProjectForm form = new NewProjectForm())
             {

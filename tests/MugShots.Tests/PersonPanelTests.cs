@@ -1,6 +1,4 @@
 using System;
-using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -8,20 +6,8 @@ using Xunit;
 
 namespace MugShots.Tests
 {
-    public class PersonPanelTests : IDisposable
+    public class PersonPanelTests : TempFolderTest
     {
-        private readonly string _folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-
-        public PersonPanelTests()
-        {
-            Directory.CreateDirectory(_folder);
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(_folder, true);
-        }
-
         /// <summary>
         /// A project holding Ann Lee, with a picture so the NoPicture resource is not needed.
         /// </summary>
@@ -38,21 +24,6 @@ namespace MugShots.Tests
             return mugFile;
         }
 
-        private string WritePicture(string fileName)
-        {
-            string path = Path.Combine(_folder, fileName);
-            using (Bitmap bitmap = new Bitmap(4, 4))
-            {
-                bitmap.Save(path, ImageFormat.Png);
-            }
-            return path;
-        }
-
-        private static T FindControl<T>(Control parent, string name) where T : Control
-        {
-            return (T)parent.Controls.Find(name, true).Single();
-        }
-
         [Fact]
         public void PhoneEditedInPersonControlIsSaved()
         {
@@ -62,7 +33,7 @@ namespace MugShots.Tests
             using (PersonControl control = new PersonControl())
             {
                 control.Person = mugFile.GetAllPeople(null, PersonSortOrder.LastName).Single();
-                FindControl<TextBox>(control, "businessPhoneTextBox").Text = "555-1234";
+                Find<TextBox>(control, "businessPhoneTextBox").Text = "555-1234";
             }
             mugFile.Save(path);
 
@@ -98,7 +69,7 @@ namespace MugShots.Tests
             using (UnmatchedPictureControl control = new UnmatchedPictureControl())
             {
                 control.Record = mugFile.GetAllUnmatchedPics().Single();
-                FindControl<TextBox>(control, "nameTextBox").Text = "Lee, Ann";
+                Find<TextBox>(control, "nameTextBox").Text = "Lee, Ann";
             }
             mugFile.Save(path);
 
@@ -113,7 +84,7 @@ namespace MugShots.Tests
             using (NameToDialogControl control = new NameToDialogControl())
             {
                 control.Record = mugFile.GetAllPeople(null, PersonSortOrder.LastName).Single();
-                Assert.Equal("Ann Lee", FindControl<LinkLabel>(control, "nameLinkLabel").Text);
+                Assert.Equal("Ann Lee", Find<LinkLabel>(control, "nameLinkLabel").Text);
             }
         }
     }
