@@ -174,22 +174,31 @@ namespace MugShots
                 mainPanel.Controls.Remove(imageNameFormatGroupBox);
 
                 // Replace it with a label and a listbox
-                Label label = new Label();
-                label.Text = "Person-Picture matches found:";
-                mainPanel.Controls.Add(label);
-                // Docking follows z-order. Bringing the Fill list box to the front last makes it
-                // take the space left below the Top label.
-                label.Dock = DockStyle.Top;
-                label.BringToFront();
-
-                ListBox matchListBox = new ListBox();
-                matchListBox.Items.AddRange(matches);
-                mainPanel.Controls.Add(matchListBox);
-                matchListBox.Dock = DockStyle.Fill;
-                matchListBox.BringToFront();
+                ShowMatches(mainPanel, matches);
 
                 Cursor = DefaultCursor;
             }
+        }
+
+        /// <summary>
+        /// Fills the parent with a label over a list of the matches found
+        /// </summary>
+        internal static void ShowMatches(Control parent, string[] matches)
+        {
+            Label label = new Label();
+            label.Text = "Person-Picture matches found:";
+            parent.Controls.Add(label);
+            // Docking follows z-order. Bringing the Fill list box to the front last makes it
+            // take the space left below the Top label.
+            label.Dock = DockStyle.Top;
+            label.BringToFront();
+
+            ListBox matchListBox = new ListBox();
+            matchListBox.Name = "matchListBox";
+            matchListBox.Items.AddRange(matches);
+            parent.Controls.Add(matchListBox);
+            matchListBox.Dock = DockStyle.Fill;
+            matchListBox.BringToFront();
         }
     }
 }

@@ -608,21 +608,7 @@ namespace MugShots
             string[] matches = _mugFile.MatchPeopleWithPictures(imageFileNameFormat);
 
             Panel reportPanel = new Panel();
-            Label label = new Label();
-            label.Text = "Person-Picture matches found:";
-            reportPanel.Controls.Add(label);
-            // Docking follows z-order. Bringing the Fill list box to the front last makes it take
-            // the space left below the Top label.
-            label.Dock = DockStyle.Top;
-            label.BringToFront();
-
-            ListBox matchListBox = new ListBox();
-            matchListBox.Name = "matchListBox";
-            matchListBox.Items.AddRange(matches);
-            reportPanel.Controls.Add(matchListBox);
-            matchListBox.Dock = DockStyle.Fill;
-            matchListBox.BringToFront();
-
+            MatchPicturesForm.ShowMatches(reportPanel, matches);
             reportPanel.Dock = DockStyle.Fill;
             mainPanel.Controls.Add(reportPanel);
             ShowStep(NewProjectStep.ReportMatches, reportPanel);
