@@ -166,20 +166,32 @@ namespace MugShots
                 }
                 else
                 {
-                    using (System.IO.MemoryStream stream = new System.IO.MemoryStream(Convert.FromBase64String(this[PersonField.Picture])))
-                    {
-                        stream.Position = 0;
-                        // A Bitmap read from a stream needs that stream kept open. Copying it lets
-                        // the stream be disposed, and the caller owns the copy.
-                        using (System.Drawing.Bitmap decoded = new System.Drawing.Bitmap(stream))
-                        {
-                            result = new System.Drawing.Bitmap(decoded);
-                        }
-                    }
+                    result = DecodePicture(this[PersonField.Picture]);
                 }
 
                 return result;
             }
+        }
+
+        /// <summary>
+        /// A picture from its file contents in Base64
+        /// </summary>
+        internal static System.Drawing.Bitmap DecodePicture(string contents)
+        {
+            System.Drawing.Bitmap result;
+
+            using (System.IO.MemoryStream stream = new System.IO.MemoryStream(Convert.FromBase64String(contents)))
+            {
+                stream.Position = 0;
+                // A Bitmap read from a stream needs that stream kept open. Copying it lets
+                // the stream be disposed, and the caller owns the copy.
+                using (System.Drawing.Bitmap decoded = new System.Drawing.Bitmap(stream))
+                {
+                    result = new System.Drawing.Bitmap(decoded);
+                }
+            }
+
+            return result;
         }
 
         /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.IO;
 using System.Windows.Forms;
 
 namespace MugShots
@@ -112,14 +111,7 @@ namespace MugShots
             set
             {
                 _record = value;
-                using (MemoryStream stream = new MemoryStream(Convert.FromBase64String(_record.PictureContents)))
-                {
-                    // A Bitmap read from a stream needs that stream kept open, so a copy is shown.
-                    using (Bitmap decoded = new Bitmap(stream))
-                    {
-                        pictureBox.Image = new Bitmap(decoded);
-                    }
-                }
+                pictureBox.Image = PersonRecord.DecodePicture(_record.PictureContents);
                 nameTextBox.Text = _record.Name;
             }
         }
