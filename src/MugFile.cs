@@ -917,8 +917,7 @@ namespace MugShots
 			string csvFileNameBase = Path.GetFileNameWithoutExtension(csvFileName);
 
 			string pictureDir = Path.Combine(csvFilePath, csvFileNameBase + "_pictures");
-			// The export folder is rebuilt on every run. Only the files directly inside are
-			// deleted, so a subfolder makes Directory.Delete throw.
+			// The export folder is rebuilt on every run, with all its contents deleted.
 			if (Directory.Exists(pictureDir))
 			{
 				string[] picFiles = Directory.GetFiles(pictureDir);
@@ -926,7 +925,7 @@ namespace MugShots
 				{
 					File.Delete(picFile);
 				}
-				Directory.Delete(pictureDir);
+				Directory.Delete(pictureDir, true);
 			}
 			Directory.CreateDirectory(pictureDir);
 
@@ -951,8 +950,8 @@ namespace MugShots
 					{
 						if (isFirstColumn) isFirstColumn = false;
 						else csvFileStream.Write(",");
-						// Values are wrapped in quotes without any escaping.
-						csvFileStream.Write("\"" + person[fieldInfo.Field] + "\"");
+						// Values are wrapped in quotes, and a quote inside is doubled.
+						csvFileStream.Write("\"" + (person[fieldInfo.Field] ?? string.Empty).Replace("\"", "\"\"") + "\"");
 					}
 					csvFileStream.WriteLine();
 					// One file per person, named from CombinedName. Two people with the same name

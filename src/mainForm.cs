@@ -33,6 +33,8 @@ namespace MugShots
 		public mainForm()
 		{
 			InitializeComponent();
+			// Mono sizes a ToolStripTextBox from its text box alone, ignoring the designed width.
+			titleToolStripTextBox.TextBox.MinimumSize = new Size(200, 0);
 		}
 
 		#endregion
@@ -478,6 +480,8 @@ namespace MugShots
 					// Save is called with null sender and args; it does not read them except to
 					// forward them to Save As.
 					this.saveToolStripButton_Click(null, null);
+					// Save is still enabled when Save As was cancelled; the window then stays open.
+					e.Cancel = saveToolStripButton.Enabled;
 				}
 				else if (dr == DialogResult.Cancel)
 				{
@@ -535,6 +539,7 @@ namespace MugShots
 					this.personPanel.Controls.Clear();
 					this.personPanel.AutoScrollPosition = new Point(0, 0);
 					this.InitializeView();
+					treeView1.SelectedNode = treeView1.Nodes[0];
 				}
 			}
 			else
@@ -565,6 +570,7 @@ namespace MugShots
 			this.personPanel.Controls.Clear();
 			this.personPanel.AutoScrollPosition = new Point(0, 0);
 			this.InitializeView();
+			treeView1.SelectedNode = treeView1.Nodes[0];
 		}
 
 		private void treeView1_DragOver(object sender, DragEventArgs e)
@@ -608,9 +614,10 @@ namespace MugShots
 			string newGroup = hitTest.Node.ImageIndex == 2 ? null : hitTest.Node.Text;
 			MugItemDragInfo info = (MugItemDragInfo)e.Data.GetData(typeof(MugItemDragInfo));
 			info.Record.MoveToGroup(newGroup);
-			// The dragged control is taken off the panel because the record no longer belongs to
-			// the list being shown, so the panel is not reloaded.
-			info.Control.Parent.Controls.Remove(info.Control);
+			// The shown list is reloaded: the person leaves it only when it shows one group or No Group.
+			this.ClearPeopleList();
+			this.ClearPictureList();
+			this.LoadPersonPanel();
 		}
 
 		#endregion

@@ -183,10 +183,13 @@ namespace fyiReporting.RdlViewer
         public void Rebuild()
         {
             Dictionary<string, string> parameters = new Dictionary<string, string>();
+            string name = null;
             foreach (string pair in Parameters.Split('&'))
             {
                 int equals = pair.IndexOf('=');
-                parameters[pair.Substring(0, equals)] = pair.Substring(equals + 1);
+                // A piece with no "=" belongs to the value before it, which held an "&".
+                if (equals < 0) parameters[name] += "&" + pair;
+                else parameters[name = pair.Substring(0, equals)] = pair.Substring(equals + 1);
             }
             _pages = _report.LayOut(parameters);
 

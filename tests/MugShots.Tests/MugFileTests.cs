@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using Microsoft.VisualBasic.FileIO;
 using Xunit;
 
 namespace MugShots.Tests
@@ -113,8 +114,12 @@ namespace MugShots.Tests
             PersonRecord smith = new PersonRecord { ID = mugFile.GetAndIncrementNextItemID(), CombinedName = "John Smith" };
             smith[PersonField.Picture] = MugFile.GetPictureFileContents(WritePicture("p.png"));
             mugFile.AddPerson(smith);
-            mugFile.AddPerson(new PersonRecord { ID = mugFile.GetAndIncrementNextItemID(), CombinedName = "Mary Jones" });
+            PersonRecord jones = new PersonRecord { ID = mugFile.GetAndIncrementNextItemID(), CombinedName = "Mary Jones" };
+            jones[PersonField.BusinessAddress] = "2 \"Old Mill\" Rd";
+            mugFile.AddPerson(jones);
             string csv = Path.Combine(_folder, "out.csv");
+            // An earlier export's picture folder, with a subfolder put into it
+            WritePicture("out_pictures/old/old.png");
 
             mugFile.ExportAll(csv);
 
@@ -123,7 +128,14 @@ namespace MugShots.Tests
             Assert.DoesNotContain("None", header);
             Assert.Contains("First Name", header);
             Assert.Equal(3, lines.Length);
-            Assert.Equal(new[] { "John Smith.jpg" }, Directory.GetFiles(Path.Combine(_folder, "out_pictures")).Select(Path.GetFileName).ToArray());
+            Assert.Equal(new[] { "John Smith.jpg" }, Directory.GetFileSystemEntries(Path.Combine(_folder, "out_pictures")).Select(Path.GetFileName).ToArray());
+            using (TextFieldParser parser = new TextFieldParser(csv) { Delimiters = new[] { "," }, HasFieldsEnclosedInQuotes = true })
+            {
+                parser.ReadFields();
+                string[] jonesRow = parser.ReadFields();
+                Assert.Equal(header.Length, jonesRow.Length);
+                Assert.Contains("2 \"Old Mill\" Rd", jonesRow);
+            }
         }
 
         [Fact]

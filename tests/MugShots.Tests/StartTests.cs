@@ -20,6 +20,8 @@ namespace MugShots.Tests
                 Assert.Equal(3, tree.ImageList.Images.Count);
                 TreeNode allPeople = tree.Nodes["AllPeopleNode"];
                 Assert.Equal(new[] { "No Group", "All Groups" }, allPeople.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
+                ToolStrip toolStrip = form.Controls.Find("toolStrip1", true).OfType<ToolStrip>().Single();
+                Assert.Equal(200, toolStrip.Items["titleToolStripTextBox"].Width);
             }
 
             Assert.StartsWith("%PDF", Encoding.ASCII.GetString(Properties.Resources.MugShots_User_Guide, 0, 4));
