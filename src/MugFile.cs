@@ -920,11 +920,6 @@ namespace MugShots
 			// The export folder is rebuilt on every run, with all its contents deleted.
 			if (Directory.Exists(pictureDir))
 			{
-				string[] picFiles = Directory.GetFiles(pictureDir);
-				foreach (string picFile in picFiles)
-				{
-					File.Delete(picFile);
-				}
 				Directory.Delete(pictureDir, true);
 			}
 			Directory.CreateDirectory(pictureDir);
