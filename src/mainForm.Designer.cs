@@ -441,6 +441,7 @@ namespace MugShots
 			this.personPanel.Name = "personPanel";
 			this.personPanel.Size = new System.Drawing.Size(725, 533);
 			this.personPanel.TabIndex = 0;
+			this.personPanel.ControlRemoved += new System.Windows.Forms.ControlEventHandler(this.personPanel_ControlRemoved);
 			// 
 			// personPanelContextMenuStrip
 			// 

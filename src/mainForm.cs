@@ -48,7 +48,17 @@ namespace MugShots
 			NewProjectForm newProjectForm = new NewProjectForm();
 			if (newProjectForm.ShowDialog(this) == DialogResult.OK)
 			{
+				// As in Open, the old project's lists and controls go before the new project
+				// replaces it.
+				this.ClearPeopleList();
+				this.ClearPictureList();
+				this.personPanel.Controls.Clear();
+				this.personPanel.AutoScrollPosition = new Point(0, 0);
+
 				_mugFile = newProjectForm.MugFile;
+				// All People is selected before the tree is rebuilt. Removing a selected group
+				// node would select another old group, which the new project would then create.
+				this.treeView1.SelectedNode = this.treeView1.Nodes[0];
 				this.InitializeView();
 				this.saveToolStripButton.Enabled = true;
 				this.saveAsToolStripButton.Enabled = true;
@@ -71,15 +81,15 @@ namespace MugShots
 		{
 			if (openMugFileDialog.ShowDialog(this) == DialogResult.OK)
 			{
-				_mugFile = new MugFile(openMugFileDialog.FileName);
-
-				// The old project's cached lists are released before the view is rebuilt for the
-				// new project.
+				// The old project's cached lists are released before the new project replaces it.
 				this.ClearPeopleList();
 				this.ClearPictureList();
 				this.personPanel.Controls.Clear();
 				this.personPanel.AutoScrollPosition = new Point(0, 0);
 
+				_mugFile = new MugFile(openMugFileDialog.FileName);
+				// As in New, All People is selected before the tree is rebuilt.
+				this.treeView1.SelectedNode = this.treeView1.Nodes[0];
 				this.InitializeView();
 				// A project just read from disk has no unsaved changes, unlike a new project,
 				// where Save starts enabled.
@@ -488,6 +498,13 @@ namespace MugShots
 					e.Cancel = true;
 				}
 			}
+		}
+
+		private void personPanel_ControlRemoved(object sender, ControlEventArgs e)
+		{
+			// A person or picture control taken off the panel is never shown again, so its window
+			// and picture are freed.
+			e.Control.Dispose();
 		}
 
 		private void NameControl_RefreshNeeded(object sender, EventArgs e)

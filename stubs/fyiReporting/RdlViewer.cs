@@ -187,8 +187,9 @@ namespace fyiReporting.RdlViewer
             foreach (string pair in Parameters.Split('&'))
             {
                 int equals = pair.IndexOf('=');
-                // A piece with no "=" belongs to the value before it, which held an "&".
-                if (equals < 0) parameters[name] += "&" + pair;
+                // A piece that does not start with one of the report's parameter names and "="
+                // belongs to the value before it, which held an "&".
+                if ((equals < 0) || !_report.ParameterNames.Contains(pair.Substring(0, equals))) parameters[name] += "&" + pair;
                 else parameters[name = pair.Substring(0, equals)] = pair.Substring(equals + 1);
             }
             _pages = _report.LayOut(parameters);

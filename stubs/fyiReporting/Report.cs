@@ -45,6 +45,7 @@ namespace fyiReporting.RDL
             {
                 _dataSets.Add((string)dataSet.Attribute("Name"), new DataSet());
             }
+            ParameterNames = layout.Elements(_ns + "ReportParameters").Elements(_ns + "ReportParameter").Select(parameter => (string)parameter.Attribute("Name")).ToList();
             PageWidth = ToPoints((string)layout.Element(_ns + "PageWidth"));
             PageHeight = ToPoints((string)layout.Element(_ns + "PageHeight"));
         }
@@ -56,6 +57,11 @@ namespace fyiReporting.RDL
         {
             get { return _dataSets; }
         }
+
+        /// <summary>
+        /// The names of the layout's report parameters.
+        /// </summary>
+        internal ICollection<string> ParameterNames { get; private set; }
 
         /// <summary>
         /// The layout's page width, in points.

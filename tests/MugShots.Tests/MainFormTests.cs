@@ -53,8 +53,10 @@ namespace MugShots.Tests
                 TreeNode[] groups = tree.Nodes[0].Nodes["AllGroupsNode"].Nodes.Cast<TreeNode>().ToArray();
                 tree.SelectedNode = tree.Nodes[0];
 
-                // Under All People the moved person is still listed.
+                // Under All People the moved person is still listed. The reload frees the old controls.
+                Control shown = panel.Controls[0];
                 Drop(form, panel, "Mia Baker", groups[1]);
+                Assert.True(shown.IsDisposed);
                 Assert.Equal("Teachers", mugFile.GetAllPeople(null, PersonSortOrder.LastName).Single(p => p.CombinedName == "Mia Baker").GetGroup());
                 Assert.Equal(new[] { "Mia Baker", "Tom Green", "Ann Lee" }, ShownPeople(panel));
 

@@ -16,7 +16,7 @@ namespace MugShots.Tests
         {
             // Zeta sorts before Alpha by GroupSortOrder; Di Ray has no group and is left out.
             MugFile mugFile = new MugFile();
-            mugFile.Title = "Club & Friends (2024)";
+            mugFile.Title = "Club & Friends = Family (2024)";
             AddPerson(mugFile, "Alpha", "Ann", "Lee", "555-0101", "1 Elm St", null);
             AddPerson(mugFile, "Alpha", "Bo", "Diaz", "555-0102", null, null);
             AddPerson(mugFile, "Zeta", "Cy", "Young", "555-0103", null, "May 5");
@@ -75,7 +75,7 @@ namespace MugShots.Tests
         {
             // The default options pick PersonalPhone1, PersonalEmail, HomeAddress, Blank, Birthday.
             AssertReportLines(ReportType.PictureDirectory,
-                "Club & Friends (2024)",
+                "Club & Friends = Family (2024)",
                 "Zeta", "Cy Young  555-0103  May 5",
                 "Alpha", "Ann Lee  555-0101  1 Elm St", "Bo Diaz  555-0102");
         }
@@ -91,7 +91,7 @@ namespace MugShots.Tests
             using (ReportForm form = new ReportForm())
             {
                 RdlViewer viewer = LoadReport(form, mugFile, ReportType.ListDirectory);
-                Assert.Equal(new[] { "Club & Friends (2024)", "Zeta", "Cy Young", "Alpha", "Ann Lee  1 Elm St", "Bo Diaz" }, PageLines(viewer));
+                Assert.Equal(new[] { "Club & Friends = Family (2024)", "Zeta", "Cy Young", "Alpha", "Ann Lee  1 Elm St", "Bo Diaz" }, PageLines(viewer));
             }
         }
 
@@ -99,7 +99,7 @@ namespace MugShots.Tests
         public void CondensedPictureDirectoryShowsNamesOnly()
         {
             AssertReportLines(ReportType.CondensedPictureDirectory,
-                "Club & Friends (2024)", "Zeta", "Cy Young", "Alpha", "Ann Lee", "Bo Diaz");
+                "Club & Friends = Family (2024)", "Zeta", "Cy Young", "Alpha", "Ann Lee", "Bo Diaz");
         }
 
         [Fact]
@@ -134,7 +134,7 @@ namespace MugShots.Tests
                 // pdftotext complains on stderr about a broken cross-reference table.
                 Assert.Equal("", errors);
                 Assert.Equal(2, text.Split('\f').Length - 1);
-                Assert.Contains("Club & Friends (2024)", text);
+                Assert.Contains("Club & Friends = Family (2024)", text);
                 Assert.Contains("Cy Young", text);
                 Assert.Contains("Extra Person59", text);
             }
