@@ -137,9 +137,8 @@ namespace MugShots
 		{
 			get
 			{
-				// A group without GroupSortOrder sorts as 0, since the explicit int cast throws
-				// only on a null attribute inside the orderby... actually it throws, so every
-				// Group must carry GroupSortOrder; GetOrCreateGroupElement always writes it.
+				// The explicit int cast throws on a missing attribute, so every Group must carry
+				// GroupSortOrder; GetOrCreateGroupElement always writes it.
 				var element = from groupElem in _xml.Element("People").Elements("Group")
 							  orderby (int)groupElem.Attribute("GroupSortOrder") ascending,
 									  (string)groupElem.Attribute("GroupName") ascending
@@ -230,10 +229,10 @@ namespace MugShots
 
 			// The two parts come back already sorted, but they are concatenated, so the result
 			// must be sorted again to interleave grouped and ungrouped people.
-			var result = from portraitRecord in GetPeopleInAllGroups(missingFieldFilter, sortOrder).Concat(GetPeopleInNoGroup(missingFieldFilter, sortOrder))
-						 orderby portraitRecord[firstSortField],
-								 portraitRecord[secondSortField]
-						 select portraitRecord;
+			var result = from personRecord in GetPeopleInAllGroups(missingFieldFilter, sortOrder).Concat(GetPeopleInNoGroup(missingFieldFilter, sortOrder))
+						 orderby personRecord[firstSortField],
+								 personRecord[secondSortField]
+						 select personRecord;
 			return result;
 		}
 
@@ -244,7 +243,7 @@ namespace MugShots
 			return (String.IsNullOrEmpty((string)personElem.Attribute(Enum.GetName(typeof(PersonField), missingField))));
 		}
 
-		public IEnumerable<UnmatchedPictureRecord> GetUnmatachedPicsInNoGroup()
+		public IEnumerable<UnmatchedPictureRecord> GetUnmatchedPicsInNoGroup()
 		{
 			var result = from pictureElem in GetOrCreateNoGroupElement().Elements("Picture")
 						 orderby (string)pictureElem.Attribute("Name")
@@ -270,7 +269,7 @@ namespace MugShots
 
 		public IEnumerable<UnmatchedPictureRecord> GetAllUnmatchedPics()
 		{
-			var result = from pictureRecord in GetUnmatchedPicsInAllGroups().Concat(GetUnmatachedPicsInNoGroup())
+			var result = from pictureRecord in GetUnmatchedPicsInAllGroups().Concat(GetUnmatchedPicsInNoGroup())
 						   orderby pictureRecord.Name
 						   select pictureRecord;
 
@@ -360,11 +359,11 @@ namespace MugShots
 		/// </summary>
 		public void ReleaseEventListeners(IEnumerable<PersonRecord> people)
 		{
-			foreach (PersonRecord portraitRecord in people)
+			foreach (PersonRecord personRecord in people)
 			{
-				portraitRecord.DataChanged -= personRecord_DataChanged;
-				portraitRecord.GroupChanged -= personRecord_GroupChanged;
-				portraitRecord.PersonDeleted -= personRecord_PersonDeleted;
+				personRecord.DataChanged -= personRecord_DataChanged;
+				personRecord.GroupChanged -= personRecord_GroupChanged;
+				personRecord.PersonDeleted -= personRecord_PersonDeleted;
 			}
 		}
 
@@ -572,14 +571,14 @@ namespace MugShots
 			// Returns null for any element that is not a Person element.
 			if (personElement.Name.LocalName == "Person")
 			{
-				PersonRecord portraitRecord = new PersonRecord()
+				PersonRecord personRecord = new PersonRecord()
 				{
 					ID = (int)(personElement.Attribute("ID"))
 				};
 
 				if (personElement.Parent.Name.LocalName == "Group")
 				{
-					portraitRecord[PersonField.Group] = (string)personElement.Parent.Attribute("GroupName");
+					personRecord[PersonField.Group] = (string)personElement.Parent.Attribute("GroupName");
 				}
 
 				foreach (XAttribute attr in personElement.Attributes())
@@ -590,14 +589,14 @@ namespace MugShots
 					{
 						// Every other attribute must be a PersonField name, or Enum.Parse throws.
 						// UpdatePersonElement writes only such names.
-						portraitRecord[(PersonField)Enum.Parse(typeof(PersonField), attr.Name.LocalName)] = attr.Value;
+						personRecord[(PersonField)Enum.Parse(typeof(PersonField), attr.Name.LocalName)] = attr.Value;
 					}
 				}
 
-				portraitRecord.DataChanged += personRecord_DataChanged;
-				portraitRecord.GroupChanged += personRecord_GroupChanged;
-				portraitRecord.PersonDeleted += personRecord_PersonDeleted;
-				return portraitRecord;
+				personRecord.DataChanged += personRecord_DataChanged;
+				personRecord.GroupChanged += personRecord_GroupChanged;
+				personRecord.PersonDeleted += personRecord_PersonDeleted;
+				return personRecord;
 			}
 			return null;
 		}
@@ -782,7 +781,7 @@ namespace MugShots
 				// changes only Picture elements, so the iteration is not disturbed.
 				foreach (XElement personElem in people)
 				{
-					string name = GetFormatedName(personElem, imageFileNameFormat);
+					string name = GetFormattedName(personElem, imageFileNameFormat);
 					var matchingPics = from picture in groupElem.Elements("Picture")
 									   where (string)picture.Attribute("Name") == name
 									   select picture;
@@ -811,7 +810,7 @@ namespace MugShots
 
 				foreach (XElement personElem in people)
 				{
-					string name = GetFormatedName(personElem, imageFileNameFormat);
+					string name = GetFormattedName(personElem, imageFileNameFormat);
 					var matchingPics = from picture in noGroupElement.Elements("Picture")
 									   where (string)picture.Attribute("Name") == name
 									   select picture;
@@ -831,7 +830,7 @@ namespace MugShots
 			pictureElement.Remove(); // unmatched picture
 		}
 
-		private string GetFormatedName(XElement personElement, ImageFileNameFormat imageFileNameFormat)
+		private string GetFormattedName(XElement personElement, ImageFileNameFormat imageFileNameFormat)
 		{
 			string last = (string)personElement.Attribute("LastName");
 			string first = (string)personElement.Attribute("FirstName");

@@ -710,7 +710,7 @@ namespace MugShots
 							_currentUnmatchedPictures = _mugFile.GetUnmatchedPicsInAllGroups();
 							break;
 						case GroupSelection.NoGroup:
-							_currentUnmatchedPictures = _mugFile.GetUnmatachedPicsInNoGroup();
+							_currentUnmatchedPictures = _mugFile.GetUnmatchedPicsInNoGroup();
 							break;
 						case GroupSelection.Group:
 							_currentUnmatchedPictures = _mugFile.GetUnmatchedPicsInGroup(_currentGroup);

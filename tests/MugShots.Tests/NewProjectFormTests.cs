@@ -62,7 +62,7 @@ namespace MugShots.Tests
                 Assert.Equal("Doe", mugFile.GetPeopleInGroup("Red", null, PersonSortOrder.LastName).Single()[PersonField.LastName]);
                 Assert.Equal("Roe", mugFile.GetPeopleInNoGroup(null, PersonSortOrder.LastName).Single()[PersonField.LastName]);
                 Assert.Equal("Guest", mugFile.GetUnmatchedPicsInGroup("Visitors").Single().Name);
-                Assert.Equal("Unknown", mugFile.GetUnmatachedPicsInNoGroup().Single().Name);
+                Assert.Equal("Unknown", mugFile.GetUnmatchedPicsInNoGroup().Single().Name);
             }
         }
 
