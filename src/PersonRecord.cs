@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using fyiReporting.RDL;
 
 namespace MugShots
 {
@@ -182,7 +181,6 @@ namespace MugShots
 
             using (System.IO.MemoryStream stream = new System.IO.MemoryStream(Convert.FromBase64String(contents)))
             {
-                stream.Position = 0;
                 // A Bitmap read from a stream needs that stream kept open. Copying it lets
                 // the stream be disposed, and the caller owns the copy.
                 using (System.Drawing.Bitmap decoded = new System.Drawing.Bitmap(stream))
@@ -210,11 +208,7 @@ namespace MugShots
                 }
                 else
                 {
-                    using (System.IO.MemoryStream stream = new System.IO.MemoryStream(Convert.FromBase64String(this[PersonField.Picture])))
-                    {
-                        stream.Position = 0;
-                        result = stream.ToArray();
-                    }
+                    result = Convert.FromBase64String(this[PersonField.Picture]);
                 }
 
                 return result;
